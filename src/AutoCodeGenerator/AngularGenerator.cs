@@ -76,7 +76,7 @@ namespace AutoCodeGenerator
         private void btnGenerate_Click(object sender, EventArgs e)
         {
             string strErrMsg = string.Empty;
-            appPath = Application.StartupPath.Replace("\\bin\\Debug", "\\");
+            appPath = Application.StartupPath.Replace("\\bin\\Debug", "\\").Replace("/bin/Debug", "/");
             if (!Directory.Exists(appPath + "Files"))
             {
                 Directory.CreateDirectory(appPath + "Files");
@@ -302,8 +302,6 @@ namespace AutoCodeGenerator
         {
             try
             {
-                //Instantiating datatable object
-                DataTable dt = new DataTable();
                 using (OleDbConnection conn = new OleDbConnection(conStr))
                 {
                     using (OleDbCommand cmd = new OleDbCommand())
@@ -320,6 +318,8 @@ namespace AutoCodeGenerator
                             DataTable dtSheetName = conn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, null);
                             for (int count = 0; count < dtSheetName.Rows.Count; count++)
                             {   //Fetching the sheet name one by one which was read from excel 
+                                //Instantiating datatable object
+                                DataTable dt = new DataTable();
                                 sheetName = dtSheetName.Rows[count]["TABLE_NAME"].ToString();
                                 //Creating sql query for fetching the rows out of worksheet
                                 cmd.CommandText = "SELECT * From [" + sheetName.Replace("]", "]]") + "]";
@@ -1026,7 +1026,7 @@ namespace AutoCodeGenerator
                                 {
                                     if (fData.Split(",".ToCharArray()).Length > 1)
                                     {
-                                        fData = "<" + "Compile Include" + "=" + "\"" + fData.Split(",".ToCharArray())[1] + "\"" + "/" + ">";
+                                        fData = "<" + "Compile Include" + "=" + "\"" + fData.Split(",".ToCharArray())[1].TrimStart('/') + "\"" + "/" + ">";
                                         arrLine.Insert(i + 1, fData);
                                         i++;
                                     }
@@ -1055,7 +1055,7 @@ namespace AutoCodeGenerator
                                 {
                                     if (fData.Split(",".ToCharArray()).Length > 1)
                                     {
-                                        fData = "<" + "Content Include" + "=" + "\"" + fData.Split(",".ToCharArray())[1] + "\"" + "/" + ">";
+                                        fData = "<" + "Content Include" + "=" + "\"" + fData.Split(",".ToCharArray())[1].TrimStart('/') + "\"" + "/" + ">";
                                         arrLine.Insert(i + 1, fData);
                                         i++;
                                     }
@@ -1488,7 +1488,7 @@ namespace AutoCodeGenerator
 
                 #region directive Content
                 //Directive
-                using (StreamWriter directivewriter = new StreamWriter(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + "ScriptLib/Directives/directive.js"))
+                using (StreamWriter directivewriter = new StreamWriter(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + "ScriptLib/Directives/" + pageName + "directive.js"))
                 {
                     directivewriter.WriteLine("// Directive logic for file Upload");
                     directivewriter.WriteLine(pageName+"module" + "." +"directive('fileModel', ['$parse', function ($parse) {\r\n    return {\r\n        restrict: 'A',\r\n        link: function (scope, element, attrs) {\r\n            var model = $parse(attrs.fileModel);\r\n            var modelSetter = model.assign;\r\n            element.bind('change', function () {\r\n                scope.$apply(function () {\r\n                    modelSetter(scope, element[0].files[0]);\r\n                });\r\n            });\r\n        }\r\n    };\r\n}]);");
@@ -1513,7 +1513,7 @@ namespace AutoCodeGenerator
                         htmlwriter.Write(Regex.Replace(this.sheetName, "[$']+", string.Empty, RegexOptions.Compiled));
                         htmlwriter.RenderEndTag();
                         htmlwriter.WriteLine();
-                        using (StreamWriter servicewriter = new StreamWriter(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + "ScriptLib/Service/CommonService.js"))
+                        using (StreamWriter servicewriter = new StreamWriter(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + "ScriptLib/Service/" + pageName + "CommonService.js"))
                         {
                             //script and styles
                             AddScriptReferences(htmlwriter, appPath + "Template\\AngularTemplate\\AngularTemplate\\" + "ScriptLib", logwrite);

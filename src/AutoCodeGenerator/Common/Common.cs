@@ -40,9 +40,9 @@ namespace AutoCodeGenerator
             else if (strParam == "no")
             {
                 status = false;
-                return true;
+                return false;
             }
-            return bool.TryParse(strParam, out status);
+            return bool.TryParse(strParam, out status) && status;
         }
     }
 }
