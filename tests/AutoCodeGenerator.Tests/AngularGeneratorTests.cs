@@ -1,7 +1,10 @@
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Web.UI;
 using Xunit;
 
 namespace AutoCodeGenerator.Tests
@@ -55,13 +58,13 @@ namespace AutoCodeGenerator.Tests
         }
 
         [Fact]
-        public void Log_AWorkbookOfAnotherKindGivesAnEntryAndNoPage()
+        public void Log_AWorkbookOfAnotherKindGivesAnEntryNoPageAndAFailure()
         {
             using (Generation generation = new Generation())
             {
                 string notWorkbook = generation.AppPath + "Registration.txt";
                 File.Copy(generation.Workbook, notWorkbook);
-                generation.Run(notWorkbook, ".txt");
+                Assert.Throws<TargetInvocationException>(() => generation.Run(notWorkbook, ".txt"));
                 Assert.Contains("Log Entry", generation.Log);
                 Assert.Empty(Directory.GetFiles(generation.TemplateFolder, "*.html"));
             }
@@ -83,6 +86,48 @@ namespace AutoCodeGenerator.Tests
             string[] lines = sample.Read("Registration.html").Split('\n');
             Assert.Contains("ng-required=\"true\"", lines.Single(line => line.Contains("Id=\"txtFirstName\"")));
             Assert.DoesNotContain("ng-required", lines.Single(line => line.Contains("Id=\"txtAge\"")));
+        }
+
+        [Fact]
+        public void Button_MarkedNotVisibleIsHidden()
+        {
+            StringWriter html = new StringWriter();
+            using (AngularGenerator form = new AngularGenerator())
+            {
+                UIProperties button = new UIProperties { ControlType = "button", ControlId = "btnSave", DisplayText = "Save", IsVisible = false };
+                Generation.Invoke(form, "GenerateButton", new HtmlTextWriter(html), button, StreamWriter.Null, StreamWriter.Null);
+            }
+            Assert.Contains("ng-show=\"false\"", html.ToString());
+        }
+
+        [Fact]
+        public void ValidatorPattern_HoldsAFieldToItsOwnPatternAndPassesItCleared()
+        {
+            Assert.Equal("[{\"DigitsOnly\":true,\"AlphasOnly\":true,\"EmailOnly\":true},\"John\"]", Validate("txtFirstName", "John"));
+            Assert.Equal("[{\"DigitsOnly\":false,\"AlphasOnly\":true,\"EmailOnly\":true},\"John\"]", Validate("txtAge", "John"));
+            Assert.Equal("[{\"DigitsOnly\":true,\"AlphasOnly\":true,\"EmailOnly\":true},\"\"]", Validate("txtAge", "John", ""));
+        }
+
+        /// <summary>
+        /// Runs the page's validatorPattern directive in node on a field's pattern attribute, typing each value in turn.
+        /// </summary>
+        private string Validate(string controlId, params string[] values)
+        {
+            string pattern = Regex.Match(sample.Read("Registration.html"), "Id=\"" + controlId + "\"[^>]*validator-Pattern=\"([^\"]*)\"").Groups[1].Value;
+            ProcessStartInfo node = new ProcessStartInfo("node") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
+            using (Process process = Process.Start(node))
+            {
+                process.StandardInput.Write("var directives = {}, validities = {}, parsers = [], result;"
+                    + "var Registrationmodule = { directive: function (name, factory) { directives[name] = factory; } };"
+                    + sample.Read("ScriptLib/Directives/Registrationdirective.js")
+                    + "directives.validatorPattern().link(null, null, { validatorPattern: '" + pattern + "' }, { $parsers: parsers, $setValidity: function (key, valid) { validities[key] = valid; } });"
+                    + "['" + string.Join("', '", values) + "'].forEach(function (value) { result = parsers[0](value); });"
+                    + "console.log(JSON.stringify([validities, result]));");
+                process.StandardInput.Close();
+                string output = process.StandardOutput.ReadToEnd().Trim();
+                process.WaitForExit();
+                return output;
+            }
         }
 
         [Theory]
