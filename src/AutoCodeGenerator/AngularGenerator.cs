@@ -1495,7 +1495,7 @@ namespace AutoCodeGenerator
                     directivewriter.WriteLine(pageName+"module" + "." +"directive('fileModel', ['$parse', function ($parse) {\r\n    return {\r\n        restrict: 'A',\r\n        link: function (scope, element, attrs) {\r\n            var model = $parse(attrs.fileModel);\r\n            var modelSetter = model.assign;\r\n            element.bind('change', function () {\r\n                scope.$apply(function () {\r\n                    modelSetter(scope, element[0].files[0]);\r\n                });\r\n            });\r\n        }\r\n    };\r\n}]);");
                     directivewriter.WriteLine();
                     directivewriter.WriteLine("// Directive validation for AlphasOnly,DigitsOnly,EmailOnly");
-                    directivewriter.WriteLine(pageName+ "module"+"."+"directive('validatorPattern', function() {\r\n      return {\r\n        require : 'ngModel',\r\n        link : function(scope, element, attrs, ngModel) {\r\n          ngModel.$parsers.push(function(value) {\r\n            var pattern = value ? attrs.validatorPattern : '';\r\n            ngModel.$setValidity('DigitsOnly', pattern != 'Only Numbers' || /^[0-9]*$/.test(value));      \r\n            ngModel.$setValidity('AlphasOnly', pattern != 'Only Alphas' || /^[a-zA-Z\\s]*$/.test(value));      \r\n            ngModel.$setValidity('EmailOnly', pattern != 'Only Email' || /^[a-z]+[a-z0-9._]+@[a-z]+\\.[a-z.]{2,5}$/.test(value));            \r\n            return value;\r\n          });\r\n        }\r\n      };\r\n    });");
+                    directivewriter.WriteLine(pageName+ "module"+"."+Constants.PATTERNDIRECTIVE);
                 }
                 #endregion
 
