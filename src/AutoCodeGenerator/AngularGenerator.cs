@@ -1103,7 +1103,7 @@ namespace AutoCodeGenerator
             }
         }
 
-        private void GenerateHtmlErrorMesages(HtmlTextWriter writer, string controlid, string controlname, bool isrequired, int minlength, int maxlength, string pattern)
+        private void GenerateHtmlErrorMessages(HtmlTextWriter writer, string controlid, string controlname, bool isrequired, int minlength, int maxlength, string pattern)
         {
             if (isrequired || minlength != 0 || maxlength != 0 || pattern != string.Empty)
             {
@@ -1209,7 +1209,7 @@ namespace AutoCodeGenerator
                 writer.Write(uiProp.DisplayText + " ");
                 writer.RenderBeginTag(HtmlTextWriterTag.Input.ToString());
                 writer.RenderEndTag();
-                GenerateHtmlErrorMesages(writer, uiProp.ControlId, uiProp.DisplayText, uiProp.IsRequired, uiProp.MinLength, uiProp.MaxLength, uiProp.Pattern);
+                GenerateHtmlErrorMessages(writer, uiProp.ControlId, uiProp.DisplayText, uiProp.IsRequired, uiProp.MinLength, uiProp.MaxLength, uiProp.Pattern);
                 writer.WriteLine();
                 writer.WriteLine("<" + "!" + "-" + "-" + "Html" + " " + "Snippet" + " " + "for" + " " + uiProp.ControlType + " " + "Control" + " " + uiProp.DisplayText + "-" + "End" + "-" + "-" + ">");
                 writer.WriteLine();
@@ -1539,7 +1539,7 @@ namespace AutoCodeGenerator
                             scriptwriter.WriteLine(scopearrayobject);
 
                             //HTML Content creation
-                            GenerateHTMLContorls(dt, htmlwriter, scriptwriter, servicewriter, logwrite);
+                            GenerateHTMLControls(dt, htmlwriter, scriptwriter, servicewriter, logwrite);
 
                             htmlwriter.RenderEndTag();//form
                             htmlwriter.RenderEndTag();//DIV
@@ -1580,7 +1580,7 @@ namespace AutoCodeGenerator
             return html;
         }
 
-        private void GenerateHTMLContorls(DataTable dt, HtmlTextWriter htmlwriter, StreamWriter scriptwriter, StreamWriter servicewriter, StreamWriter logwrite)
+        private void GenerateHTMLControls(DataTable dt, HtmlTextWriter htmlwriter, StreamWriter scriptwriter, StreamWriter servicewriter, StreamWriter logwrite)
         {
             try
             {
@@ -1712,7 +1712,7 @@ namespace AutoCodeGenerator
                 writer.Write("{" + "{" + "x" + "." + "name" + "}" + "}");
                 writer.RenderEndTag();//option
                 writer.RenderEndTag();//select
-                GenerateHtmlErrorMesages(writer, uiProp.ControlId, uiProp.DisplayText, uiProp.IsRequired, uiProp.MinLength, uiProp.MaxLength, uiProp.Pattern);
+                GenerateHtmlErrorMessages(writer, uiProp.ControlId, uiProp.DisplayText, uiProp.IsRequired, uiProp.MinLength, uiProp.MaxLength, uiProp.Pattern);
                 writer.WriteLine();
                 writer.WriteLine("<" + "!" + "-" + "-" + "Html" + " " + "Snippet" + " " + "for" + " " + uiProp.ControlType + " " + "Control" + " " + uiProp.DisplayText + "-" + "End" + "-" + "-" + ">");
                 writer.RenderBeginTag(HtmlTextWriterTag.Br);
@@ -1820,7 +1820,7 @@ namespace AutoCodeGenerator
                 writer.Write(uiProp.DisplayText + " ");
                 writer.RenderBeginTag(HtmlTextWriterTag.Textarea);
                 writer.RenderEndTag();
-                GenerateHtmlErrorMesages(writer, uiProp.ControlId, uiProp.DisplayText, uiProp.IsRequired, uiProp.MinLength, uiProp.MaxLength, uiProp.Pattern);
+                GenerateHtmlErrorMessages(writer, uiProp.ControlId, uiProp.DisplayText, uiProp.IsRequired, uiProp.MinLength, uiProp.MaxLength, uiProp.Pattern);
                 writer.WriteLine();
                 writer.WriteLine("<" + "!" + "-" + "-" + "Html" + " " + "Snippet" + " " + "for" + " " + uiProp.ControlType + " " + "Control" + " " + uiProp.DisplayText + "-" + "End" + "-" + "-" + ">");
                 writer.RenderBeginTag(HtmlTextWriterTag.Br);
