@@ -101,7 +101,7 @@ namespace AutoCodeGenerator
                     string filepath1 = ConfigurationManager.AppSettings["FolderPath"];
                     string filePath = appPath + filepath1 + fileName;
                     File.Copy(openFileDialog1.FileName, filePath, true);
-                    Import_To_Grid(filePath, extension, "Yes", logwrite);
+                    ImportExcel(filePath, extension, "Yes", logwrite);
                     ShowMessage("File Generated Sucessfully.");
                 }
                 catch (Exception ex)
@@ -2080,7 +2080,7 @@ namespace AutoCodeGenerator
             return uiProp;
         }
 
-        private void Import_To_Grid(string filePath, string extension, string isHDR, StreamWriter logwrite)
+        private void ImportExcel(string filePath, string extension, string isHDR, StreamWriter logwrite)
         {
             string conStr = string.Empty;
             switch (extension)

@@ -63,7 +63,7 @@ namespace AutoCodeGenerator.Tests
                 {
                     typeof(AngularGenerator).GetField("appPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, AppPath);
                     Invoke(form, "CreateDirectories", logwrite);
-                    Invoke(form, "Import_To_Grid", filePath, extension, "Yes", logwrite);
+                    Invoke(form, "ImportExcel", filePath, extension, "Yes", logwrite);
                 }
             }
         }
