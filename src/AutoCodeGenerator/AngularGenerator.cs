@@ -1898,7 +1898,7 @@ namespace AutoCodeGenerator
             {
                 int itr = 1;
                 List<string> columnlist = new List<string>();
-                bool isEndGrid = false;
+                bool isEndRadio = false;
                 writer.WriteLine();
                 writer.RenderBeginTag(HtmlTextWriterTag.Span.ToString());
                 writer.Write(uiProp.DisplayText + " ");
@@ -1940,7 +1940,7 @@ namespace AutoCodeGenerator
                             }
                         case "endradio":
                             {
-                                isEndGrid = true;
+                                isEndRadio = true;
                                 writer.WriteLine();
                                 writer.RenderBeginTag(HtmlTextWriterTag.Br);
                                 writer.RenderEndTag();
@@ -1948,7 +1948,7 @@ namespace AutoCodeGenerator
                                 break;
                             }
                     }
-                    if (isEndGrid)
+                    if (isEndRadio)
                     {
                         break;
                     }
@@ -1978,7 +1978,7 @@ namespace AutoCodeGenerator
             {
                 int itr = 1;
                 List<string> columnlist = new List<string>();
-                bool isEndGrid = false;
+                bool isEndCheckbox = false;
                 writer.RenderBeginTag(HtmlTextWriterTag.Span.ToString());
                 writer.Write(uiProp.DisplayText + " ");
                 writer.RenderEndTag();
@@ -2012,7 +2012,7 @@ namespace AutoCodeGenerator
                             }
                         case "endcheckbox":
                             {
-                                isEndGrid = true;
+                                isEndCheckbox = true;
                                 writer.WriteLine();
                                 writer.RenderBeginTag(HtmlTextWriterTag.Br);
                                 writer.RenderEndTag();
@@ -2020,7 +2020,7 @@ namespace AutoCodeGenerator
                                 break;
                             }
                     }
-                    if (isEndGrid)
+                    if (isEndCheckbox)
                     {
                         break;
                     }
