@@ -40,7 +40,6 @@ namespace AutoCodeGenerator
             if (openFileDialogResult == System.Windows.Forms.DialogResult.OK)
             {
                 txtfilepath.Text = openFileDialog1.FileName;
-                string filepath = openFileDialog1.FileName;
                 try
                 {
                    
@@ -98,8 +97,7 @@ namespace AutoCodeGenerator
                         return;
                     }
                     string extension = Path.GetExtension(openFileDialog1.FileName);
-                    string filepath1 = ConfigurationManager.AppSettings["FolderPath"];
-                    string filePath = appPath + filepath1 + fileName;
+                    string filePath = appPath + ConfigurationManager.AppSettings["FolderPath"] + fileName;
                     File.Copy(openFileDialog1.FileName, filePath, true);
                     ImportExcel(filePath, extension, "Yes", logwrite);
                     ShowMessage("File Generated Sucessfully.");
@@ -1010,7 +1008,7 @@ namespace AutoCodeGenerator
 
                 List<string> arrLine;
 
-                string strLine = string.Empty;;
+                string strLine = string.Empty;
                 arrLine = File.ReadAllLines(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + "/" + "AngularTemplate" + ".csproj").ToList();
 
                 for (int i = 0; i < arrLine.Count; i++)
@@ -1022,7 +1020,7 @@ namespace AutoCodeGenerator
                             string[] files = Directory.GetFiles(appPath + "Template\\AngularTemplate\\AngularTemplate\\", "*.cs", SearchOption.AllDirectories);
                             foreach (var f in files)
                             {
-                                strLine = f; string fData = strLine.Replace("Template\\AngularTemplate\\AngularTemplate\\".Replace("/", "\\"), ","); string fileName = Path.GetFileName(strLine);
+                                strLine = f; string fData = strLine.Replace("Template\\AngularTemplate\\AngularTemplate\\".Replace("/", "\\"), ",");
                                 if (Directory.GetParent(strLine).Name != "Debug" && !newCS.Contains(Path.GetFileName(strLine)))
                                 {
                                     if (fData.Split(",".ToCharArray()).Length > 1)
@@ -1051,7 +1049,6 @@ namespace AutoCodeGenerator
                             foreach (var f in files)
                             {
                                 strLine = f; string fData = strLine.Replace("Template\\AngularTemplate\\AngularTemplate\\".Replace("/", "\\"), ",");
-                                string fileName = Path.GetFileName(strLine);
                                 if (Directory.GetParent(strLine).Name != "Debug")
                                 {
                                     if (fData.Split(",".ToCharArray()).Length > 1)
@@ -1400,7 +1397,7 @@ namespace AutoCodeGenerator
             {
                 writer.WriteLine();
                 writer.AddStyleAttribute(HtmlTextWriterAttribute.Width.ToString(), uiProp.DisplaySizeInPixel);
-                writer.AddAttribute(HtmlTextWriterAttribute.Id.ToString(), uiProp.ControlId.ToString());
+                writer.AddAttribute(HtmlTextWriterAttribute.Id.ToString(), uiProp.ControlId);
                 writer.RenderBeginTag(HtmlTextWriterTag.Span.ToString());
                 writer.Write(uiProp.DisplayText + " ");
                 writer.RenderEndTag();
@@ -1483,7 +1480,6 @@ namespace AutoCodeGenerator
             try
             {
                 StringWriter stringWriter = new StringWriter();
-                string scopearraycotent = string.Empty;
                 responseDataBuilder = new StringBuilder();
                 pageName = Regex.Replace(this.sheetName, "[^a-zA-Z0-9_.]+", string.Empty,RegexOptions.Compiled);
 
@@ -1704,8 +1700,6 @@ namespace AutoCodeGenerator
                 }
                 writer.Write(uiProp.DisplayText + " ");
                 writer.RenderBeginTag(HtmlTextWriterTag.Select);
-                string value = uiProp.ControlId;
-                string[] words = value.Split(',');
                 writer.AddAttribute("ng-repeat", "x in " + pageName + "." + "m_" + uiProp.ControlId);
                 writer.AddAttribute("value", "{" + "{" + "x" + "." + "id" + "}" + "}");
                 writer.RenderBeginTag(HtmlTextWriterTag.Option);
@@ -1896,8 +1890,6 @@ namespace AutoCodeGenerator
         {
             try
             {
-                int itr = 1;
-                List<string> columnlist = new List<string>();
                 bool isEndRadio = false;
                 writer.WriteLine();
                 writer.RenderBeginTag(HtmlTextWriterTag.Span.ToString());
@@ -1935,7 +1927,6 @@ namespace AutoCodeGenerator
                                 writer.WriteLine("<" + "!" + "-" + "-" + "Html" + " " + "Snippet" + " " + "for" + " " + uiProp1.ControlType + " " + "Control" + " " + uiProp1.DisplayText + "-" + "End" + "-" + "-" + ">");
                                 writer.Write(uiProp1.DisplayText);
                                 writer.WriteLine();
-                                itr += 1;
                                 break;
                             }
                         case "endradio":
@@ -1976,8 +1967,6 @@ namespace AutoCodeGenerator
         {
             try
             {
-                int itr = 1;
-                List<string> columnlist = new List<string>();
                 bool isEndCheckbox = false;
                 writer.RenderBeginTag(HtmlTextWriterTag.Span.ToString());
                 writer.Write(uiProp.DisplayText + " ");
@@ -2007,7 +1996,6 @@ namespace AutoCodeGenerator
                                 writer.WriteLine();
                                 writer.WriteLine("<" + "!" + "-" + "-" + "Html" + " " + "Snippet" + " " + "for" + " " + uiProp1.ControlType + " " + "Control" + " " + uiProp1.DisplayText + "-" + "End" + "-" + "-" + ">");
                                 writer.WriteLine();
-                                itr = itr + 1;
                                 break;
                             }
                         case "endcheckbox":
