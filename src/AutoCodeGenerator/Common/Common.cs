@@ -34,12 +34,10 @@ namespace AutoCodeGenerator
             bool status;
             if (strParam == "yes")
             {
-                status = true;
                 return true;
             }
             else if (strParam == "no")
             {
-                status = false;
                 return false;
             }
             return bool.TryParse(strParam, out status) && status;
