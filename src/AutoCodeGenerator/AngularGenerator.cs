@@ -1488,7 +1488,7 @@ namespace AutoCodeGenerator
                 using (StreamWriter directivewriter = new StreamWriter(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + "ScriptLib/Directives/" + pageName + "directive.js"))
                 {
                     directivewriter.WriteLine("// Directive logic for file Upload");
-                    directivewriter.WriteLine(pageName+"module" + "." +"directive('fileModel', ['$parse', function ($parse) {\r\n    return {\r\n        restrict: 'A',\r\n        link: function (scope, element, attrs) {\r\n            var model = $parse(attrs.fileModel);\r\n            var modelSetter = model.assign;\r\n            element.bind('change', function () {\r\n                scope.$apply(function () {\r\n                    modelSetter(scope, element[0].files[0]);\r\n                });\r\n            });\r\n        }\r\n    };\r\n}]);");
+                    directivewriter.WriteLine(pageName+"module" + "." +Constants.UPLOADDIRECTIVE);
                     directivewriter.WriteLine();
                     directivewriter.WriteLine("// Directive validation for AlphasOnly,DigitsOnly,EmailOnly");
                     directivewriter.WriteLine(pageName+ "module"+"."+Constants.PATTERNDIRECTIVE);
@@ -1500,7 +1500,7 @@ namespace AutoCodeGenerator
                     //script
                     using (StreamWriter scriptwriter = new StreamWriter(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + "ScriptLib/" + pageName+ "Controller" + ".js"))
                     {
-                        scriptwriter.WriteLine("var myapp = angular.module('myapp', ['ngMessages']);".Replace("myapp", pageName+"module"));
+                        scriptwriter.WriteLine(Constants.MODULEDECLARATION.Replace("myapp", pageName+"module"));
 
                         htmlwriter.WriteLine("<" + "!" + "DOCTYPE" + " " + "html" + ">");
                         htmlwriter.AddAttribute("ng-app", pageName + "module");
@@ -1526,9 +1526,9 @@ namespace AutoCodeGenerator
                             htmlwriter.RenderBeginTag(HtmlTextWriterTag.Div);
 
                             //Service Write
-                            servicewriter.WriteLine(pageName+"module" + "." + "service('CommonService', [\r\n  '$http', '$q', function($http, $q) {\r\n");
+                            servicewriter.WriteLine(pageName+"module" + Constants.SERVICE);
 
-                            string scriptstring = "var mycontroller = myapp.controller".Replace("myapp", pageName+"module") + "(" + "'" + pageName + "controller" + "'" + "," + "[" + "'" + "$scope" + "'" + "," + "'" + "CommonService"  + "'" + "," + " " + "function" + "(" + "$scope" + "," + "CommonService" + ")" + "{";
+                            string scriptstring = Constants.CONTROLLERDECLARATION.Replace("myapp", pageName+"module") + "(" + "'" + pageName + "controller" + "'" + "," + "[" + "'" + "$scope" + "'" + "," + "'" + "CommonService"  + "'" + "," + " " + "function" + "(" + "$scope" + "," + "CommonService" + ")" + "{";
                             scriptwriter.WriteLine(scriptstring);
                             scriptwriter.WriteLine("//" + "Page" + " " + "Load" + " " + "Method");
                             this.scopearrayobject = "$scope" + "." + pageName + " " + "=" + " " + "{" + "}" + ";";
@@ -1543,8 +1543,7 @@ namespace AutoCodeGenerator
                             htmlwriter.RenderEndTag();//html
                             scriptwriter.WriteLine("//" + "Page" + " " + "Object" + " " + "Collection");
 
-                            scriptwriter.WriteLine("$scope.init = function () {" +
-"\r\n        var LoadData = CommonService.GetServiceData();  \r\n        LoadData.then(function (response) {");
+                            scriptwriter.WriteLine(Constants.INITFUNCTION);
                             scriptwriter.WriteLine(responseDataBuilder);
                             scriptwriter.WriteLine("}" + ")" + ";");
                             scriptwriter.WriteLine("}");
@@ -1645,8 +1644,7 @@ namespace AutoCodeGenerator
                             }
                     }
                 }
-                servicewriter.WriteLine(("this.GetServiceData = function() {" +
-"\r\n        //Code Snippet for fetching data through Service call" + "\r\n\r\n" + "        return $http.get('http://localhost:17250/api/DefaultAPI')" + "\r\n" + "    };").Replace("DefaultAPI", pageName + "API"));
+                servicewriter.WriteLine(Constants.RESOLVEFUNCTION.Replace("DefaultAPI", pageName + "API"));
                 servicewriter.WriteLine("}");
                 servicewriter.WriteLine("]" + ")" + ";");
             }
