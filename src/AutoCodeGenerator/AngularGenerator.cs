@@ -136,22 +136,22 @@ namespace AutoCodeGenerator
         {
             try
             {
-                if (Directory.Exists(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + ConfigurationManager.AppSettings["BusinessLayerFolderName"]))
+                if (Directory.Exists(appPath + Constants.TEMPLATEPATH + ConfigurationManager.AppSettings["BusinessLayerFolderName"]))
                 {
-                    DirectoryInfo dir = new DirectoryInfo(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + ConfigurationManager.AppSettings["BusinessLayerFolderName"]);
+                    DirectoryInfo dir = new DirectoryInfo(appPath + Constants.TEMPLATEPATH + ConfigurationManager.AppSettings["BusinessLayerFolderName"]);
                     dir.Delete(true);
                 }
-                if (Directory.Exists(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + ConfigurationManager.AppSettings["DataLayerFolderName"]))
+                if (Directory.Exists(appPath + Constants.TEMPLATEPATH + ConfigurationManager.AppSettings["DataLayerFolderName"]))
                 {
-                    DirectoryInfo dir = new DirectoryInfo(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + ConfigurationManager.AppSettings["DataLayerFolderName"]);
+                    DirectoryInfo dir = new DirectoryInfo(appPath + Constants.TEMPLATEPATH + ConfigurationManager.AppSettings["DataLayerFolderName"]);
                     dir.Delete(true);
                 }
-                if (Directory.Exists(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + ConfigurationManager.AppSettings["WebAPIFolderName"]))
+                if (Directory.Exists(appPath + Constants.TEMPLATEPATH + ConfigurationManager.AppSettings["WebAPIFolderName"]))
                 {
-                    DirectoryInfo dir = new DirectoryInfo(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + ConfigurationManager.AppSettings["WebAPIFolderName"]);
+                    DirectoryInfo dir = new DirectoryInfo(appPath + Constants.TEMPLATEPATH + ConfigurationManager.AppSettings["WebAPIFolderName"]);
                     dir.Delete(true);
                 }
-                string[] file = Directory.GetFiles(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + "ScriptLib", "*.js", SearchOption.AllDirectories);
+                string[] file = Directory.GetFiles(appPath + Constants.TEMPLATEPATH + "ScriptLib", "*.js", SearchOption.AllDirectories);
                 foreach (var f in file)
                 {
                     if (!Path.GetFileName(f).StartsWith("angular"))
@@ -159,20 +159,20 @@ namespace AutoCodeGenerator
                         File.Delete(f);
                     }
                 }
-                file = Directory.GetFiles(appPath + "Template\\AngularTemplate\\AngularTemplate\\", "*.html", SearchOption.AllDirectories);
+                file = Directory.GetFiles(appPath + Constants.TEMPLATEPATH, "*.html", SearchOption.AllDirectories);
                 foreach (var f in file)
                 {
                     File.Delete(f);
                 }
 
-                Directory.CreateDirectory(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + ConfigurationManager.AppSettings["BusinessLayerFolderName"]);
-                Directory.CreateDirectory(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + ConfigurationManager.AppSettings["BusinessLayerFolderName"]+"/"+ConfigurationManager.AppSettings["BusinessRepositoryFolderName"]);
-                Directory.CreateDirectory(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + ConfigurationManager.AppSettings["BusinessLayerFolderName"] + "/" + ConfigurationManager.AppSettings["BusinessInterfaceFolderName"]);
-                Directory.CreateDirectory(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + ConfigurationManager.AppSettings["DataLayerFolderName"]);
-                Directory.CreateDirectory(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + ConfigurationManager.AppSettings["DataLayerFolderName"] + "/" + ConfigurationManager.AppSettings["DataRepositoryFolderName"]);
-                Directory.CreateDirectory(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + ConfigurationManager.AppSettings["DataLayerFolderName"] + "/" + ConfigurationManager.AppSettings["DataLayerInterfaceFolderName"]);
-                Directory.CreateDirectory(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + ConfigurationManager.AppSettings["DataLayerFolderName"] + "/" + ConfigurationManager.AppSettings["DataLayerModelFolderName"]);
-                Directory.CreateDirectory(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + ConfigurationManager.AppSettings["WebAPIFolderName"]);
+                Directory.CreateDirectory(appPath + Constants.TEMPLATEPATH + ConfigurationManager.AppSettings["BusinessLayerFolderName"]);
+                Directory.CreateDirectory(appPath + Constants.TEMPLATEPATH + ConfigurationManager.AppSettings["BusinessLayerFolderName"]+"/"+ConfigurationManager.AppSettings["BusinessRepositoryFolderName"]);
+                Directory.CreateDirectory(appPath + Constants.TEMPLATEPATH + ConfigurationManager.AppSettings["BusinessLayerFolderName"] + "/" + ConfigurationManager.AppSettings["BusinessInterfaceFolderName"]);
+                Directory.CreateDirectory(appPath + Constants.TEMPLATEPATH + ConfigurationManager.AppSettings["DataLayerFolderName"]);
+                Directory.CreateDirectory(appPath + Constants.TEMPLATEPATH + ConfigurationManager.AppSettings["DataLayerFolderName"] + "/" + ConfigurationManager.AppSettings["DataRepositoryFolderName"]);
+                Directory.CreateDirectory(appPath + Constants.TEMPLATEPATH + ConfigurationManager.AppSettings["DataLayerFolderName"] + "/" + ConfigurationManager.AppSettings["DataLayerInterfaceFolderName"]);
+                Directory.CreateDirectory(appPath + Constants.TEMPLATEPATH + ConfigurationManager.AppSettings["DataLayerFolderName"] + "/" + ConfigurationManager.AppSettings["DataLayerModelFolderName"]);
+                Directory.CreateDirectory(appPath + Constants.TEMPLATEPATH + ConfigurationManager.AppSettings["WebAPIFolderName"]);
             }
             catch (Exception ex)
             {
@@ -465,7 +465,7 @@ namespace AutoCodeGenerator
             try
             {
                 //Dynamically Creating new web Service using StreamWriter
-                using (StreamWriter sw = new StreamWriter(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + ConfigurationManager.AppSettings["WebAPIFolderName"] + "/" + pageName + "Controller" + "." + "cs" + ""))
+                using (StreamWriter sw = new StreamWriter(appPath + Constants.TEMPLATEPATH + ConfigurationManager.AppSettings["WebAPIFolderName"] + "/" + pageName + "Controller" + "." + "cs" + ""))
                 {
                     //Appending the Usings
                     string str = "using" + " " + "System" + "." + "Web" + "." + "Http" + ";"; sw.WriteLine(str);
@@ -536,7 +536,7 @@ namespace AutoCodeGenerator
             try
             {
                 //Dynamically Creating new class using StreamWriter
-                using (StreamWriter sw = new StreamWriter(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + ConfigurationManager.AppSettings["DataLayerFolderName"] + "/" + ConfigurationManager.AppSettings["DataLayerModelFolderName"] + "/" + pageName + ConfigurationManager.AppSettings["DataLayerModelClassNamePrefix"] + ".cs" + ""))
+                using (StreamWriter sw = new StreamWriter(appPath + Constants.TEMPLATEPATH + ConfigurationManager.AppSettings["DataLayerFolderName"] + "/" + ConfigurationManager.AppSettings["DataLayerModelFolderName"] + "/" + pageName + ConfigurationManager.AppSettings["DataLayerModelClassNamePrefix"] + ".cs" + ""))
                 {
                     //Appending the Usings
                     string str = "using" + " " + "System" + ";";
@@ -597,7 +597,7 @@ namespace AutoCodeGenerator
             try
             {
                 //Dynamically Creating new interface using StreamWriter
-                using (StreamWriter sw = new StreamWriter(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + ConfigurationManager.AppSettings["DataLayerFolderName"] + "/" + ConfigurationManager.AppSettings["DataLayerInterfaceFolderName"] + "/" + pageName + ConfigurationManager.AppSettings["DataLayerInterfaceNameSuffix"] + ".cs" + ""))
+                using (StreamWriter sw = new StreamWriter(appPath + Constants.TEMPLATEPATH + ConfigurationManager.AppSettings["DataLayerFolderName"] + "/" + ConfigurationManager.AppSettings["DataLayerInterfaceFolderName"] + "/" + pageName + ConfigurationManager.AppSettings["DataLayerInterfaceNameSuffix"] + ".cs" + ""))
                 {
                     //Appending the Usings
                     string str = "using"+" "+"AngularTemplate" + "." + ConfigurationManager.AppSettings["DataLayerFolderName"] + "." + ConfigurationManager.AppSettings["DataLayerModelFolderName"] + ";"; sw.WriteLine(str);
@@ -646,7 +646,7 @@ namespace AutoCodeGenerator
             try
             {
                 //Dynamically Creating new class using StreamWriter
-                using (StreamWriter sw = new StreamWriter(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + ConfigurationManager.AppSettings["DataLayerFolderName"] + "/" + ConfigurationManager.AppSettings["DataRepositoryFolderName"] + "/" + pageName + ConfigurationManager.AppSettings["DataLayerClassNameSuffix"] + ".cs" + ""))
+                using (StreamWriter sw = new StreamWriter(appPath + Constants.TEMPLATEPATH + ConfigurationManager.AppSettings["DataLayerFolderName"] + "/" + ConfigurationManager.AppSettings["DataRepositoryFolderName"] + "/" + pageName + ConfigurationManager.AppSettings["DataLayerClassNameSuffix"] + ".cs" + ""))
                 {
                     //Appending the Usings
                     string str = "using" + " " + "System" + "." + "Collections" + "." + "Generic" + ";"; sw.WriteLine(str);
@@ -862,7 +862,7 @@ namespace AutoCodeGenerator
             try
             {
                 //Dynamically Creating new interface using StreamWriter
-                using (StreamWriter sw = new StreamWriter(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + ConfigurationManager.AppSettings["BusinessLayerFolderName"] + "/" + ConfigurationManager.AppSettings["BusinessInterfaceFolderName"] + "/" + "I" + pageName + ConfigurationManager.AppSettings["BusinessLayerInterfaceNameSuffix"] + ".cs" + ""))
+                using (StreamWriter sw = new StreamWriter(appPath + Constants.TEMPLATEPATH + ConfigurationManager.AppSettings["BusinessLayerFolderName"] + "/" + ConfigurationManager.AppSettings["BusinessInterfaceFolderName"] + "/" + "I" + pageName + ConfigurationManager.AppSettings["BusinessLayerInterfaceNameSuffix"] + ".cs" + ""))
                 {
                     //Appending the Usings
                     string str = "using"+" " + "AngularTemplate" + "." + ConfigurationManager.AppSettings["DataLayerFolderName"] + "." + ConfigurationManager.AppSettings["DataLayerModelFolderName"] + ";";
@@ -913,7 +913,7 @@ namespace AutoCodeGenerator
             try
             {
                 //Dynamically Creating new class using StreamWriter
-                using (StreamWriter sw = new StreamWriter(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + ConfigurationManager.AppSettings["BusinessLayerFolderName"] + "/" + ConfigurationManager.AppSettings["BusinessRepositoryFolderName"]+"/"+ pageName + ConfigurationManager.AppSettings["BusinessLayerInterfaceNameSuffix"] + ConfigurationManager.AppSettings["BusinessLayerClassNameSuffix"] + "." + "cs"))
+                using (StreamWriter sw = new StreamWriter(appPath + Constants.TEMPLATEPATH + ConfigurationManager.AppSettings["BusinessLayerFolderName"] + "/" + ConfigurationManager.AppSettings["BusinessRepositoryFolderName"]+"/"+ pageName + ConfigurationManager.AppSettings["BusinessLayerInterfaceNameSuffix"] + ConfigurationManager.AppSettings["BusinessLayerClassNameSuffix"] + "." + "cs"))
                 {
                     //Appending the Usings
                     string str = "using" + " " + "AngularTemplate" + "." + ConfigurationManager.AppSettings["BusinessLayerFolderName"] + "." + ConfigurationManager.AppSettings["BusinessInterfaceFolderName"] + ";"; sw.WriteLine(str);
@@ -1009,7 +1009,7 @@ namespace AutoCodeGenerator
                 List<string> arrLine;
 
                 string strLine = string.Empty;
-                arrLine = File.ReadAllLines(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + "/" + "AngularTemplate" + ".csproj").ToList();
+                arrLine = File.ReadAllLines(appPath + Constants.TEMPLATEPATH + "/" + "AngularTemplate" + ".csproj").ToList();
 
                 for (int i = 0; i < arrLine.Count; i++)
                 {
@@ -1017,10 +1017,10 @@ namespace AutoCodeGenerator
                     {
                         if (arrLine[i].Contains("WebApiConfig.cs"))
                         {
-                            string[] files = Directory.GetFiles(appPath + "Template\\AngularTemplate\\AngularTemplate\\", "*.cs", SearchOption.AllDirectories);
+                            string[] files = Directory.GetFiles(appPath + Constants.TEMPLATEPATH, "*.cs", SearchOption.AllDirectories);
                             foreach (var f in files)
                             {
-                                strLine = f; string fData = strLine.Replace("Template\\AngularTemplate\\AngularTemplate\\".Replace("/", "\\"), ",");
+                                strLine = f; string fData = strLine.Replace(Constants.TEMPLATEPATH.Replace("/", "\\"), ",");
                                 if (Directory.GetParent(strLine).Name != "Debug" && !newCS.Contains(Path.GetFileName(strLine)))
                                 {
                                     if (fData.Split(",".ToCharArray()).Length > 1)
@@ -1045,10 +1045,10 @@ namespace AutoCodeGenerator
                     {
                         if (arrLine[i].Contains("Global.asax"))
                         {
-                            var files = Directory.EnumerateFiles(appPath + "Template\\AngularTemplate\\AngularTemplate\\", "*.*", SearchOption.AllDirectories).Where(s => s.EndsWith(".js") || s.EndsWith(".html") || s.EndsWith(".css"));
+                            var files = Directory.EnumerateFiles(appPath + Constants.TEMPLATEPATH, "*.*", SearchOption.AllDirectories).Where(s => s.EndsWith(".js") || s.EndsWith(".html") || s.EndsWith(".css"));
                             foreach (var f in files)
                             {
-                                strLine = f; string fData = strLine.Replace("Template\\AngularTemplate\\AngularTemplate\\".Replace("/", "\\"), ",");
+                                strLine = f; string fData = strLine.Replace(Constants.TEMPLATEPATH.Replace("/", "\\"), ",");
                                 if (Directory.GetParent(strLine).Name != "Debug")
                                 {
                                     if (fData.Split(",".ToCharArray()).Length > 1)
@@ -1073,7 +1073,7 @@ namespace AutoCodeGenerator
                 }
 
 
-                using (StreamWriter sw = new StreamWriter(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + "AngularTemplate"+".csproj"))
+                using (StreamWriter sw = new StreamWriter(appPath + Constants.TEMPLATEPATH + "AngularTemplate"+".csproj"))
                 {
                     foreach (string fData in arrLine)
                     {
@@ -1465,7 +1465,7 @@ namespace AutoCodeGenerator
         private void SaveAsHTML(string htmlContent)
         {
             pageName = Regex.Replace(sheetName, "[^a-zA-Z0-9_.]+", string.Empty,RegexOptions.Compiled);
-            using (FileStream htmlfile = new FileStream(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + pageName + ".html", FileMode.OpenOrCreate))
+            using (FileStream htmlfile = new FileStream(appPath + Constants.TEMPLATEPATH + pageName + ".html", FileMode.OpenOrCreate))
             {
                 using (StreamWriter writer = new StreamWriter(htmlfile, System.Text.Encoding.UTF8))
                 {
@@ -1485,7 +1485,7 @@ namespace AutoCodeGenerator
 
                 #region directive Content
                 //Directive
-                using (StreamWriter directivewriter = new StreamWriter(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + "ScriptLib/Directives/" + pageName + "directive.js"))
+                using (StreamWriter directivewriter = new StreamWriter(appPath + Constants.TEMPLATEPATH + "ScriptLib/Directives/" + pageName + "directive.js"))
                 {
                     directivewriter.WriteLine("// Directive logic for file Upload");
                     directivewriter.WriteLine(pageName+"module" + "." +Constants.UPLOADDIRECTIVE);
@@ -1498,7 +1498,7 @@ namespace AutoCodeGenerator
                 using (HtmlTextWriter htmlwriter = new HtmlTextWriter(stringWriter))
                 {
                     //script
-                    using (StreamWriter scriptwriter = new StreamWriter(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + "ScriptLib/" + pageName+ "Controller" + ".js"))
+                    using (StreamWriter scriptwriter = new StreamWriter(appPath + Constants.TEMPLATEPATH + "ScriptLib/" + pageName+ "Controller" + ".js"))
                     {
                         scriptwriter.WriteLine(Constants.MODULEDECLARATION.Replace("myapp", pageName+"module"));
 
@@ -1510,11 +1510,11 @@ namespace AutoCodeGenerator
                         htmlwriter.Write(Regex.Replace(this.sheetName, "[$']+", string.Empty, RegexOptions.Compiled));
                         htmlwriter.RenderEndTag();
                         htmlwriter.WriteLine();
-                        using (StreamWriter servicewriter = new StreamWriter(appPath + "Template\\AngularTemplate\\AngularTemplate\\" + "ScriptLib/Service/" + pageName + "CommonService.js"))
+                        using (StreamWriter servicewriter = new StreamWriter(appPath + Constants.TEMPLATEPATH + "ScriptLib/Service/" + pageName + "CommonService.js"))
                         {
                             //script and styles
-                            AddScriptReferences(htmlwriter, appPath + "Template\\AngularTemplate\\AngularTemplate\\" + "ScriptLib", logwrite);
-                            AddStyleReferences(htmlwriter, appPath + "Template\\AngularTemplate\\AngularTemplate\\", logwrite);
+                            AddScriptReferences(htmlwriter, appPath + Constants.TEMPLATEPATH + "ScriptLib", logwrite);
+                            AddStyleReferences(htmlwriter, appPath + Constants.TEMPLATEPATH, logwrite);
                             htmlwriter.AddAttribute(HtmlTextWriterAttribute.Align, "center");
                             htmlwriter.RenderBeginTag(HtmlTextWriterTag.H1);
                             htmlwriter.Write(Regex.Replace(this.sheetName, "[$']+", string.Empty, RegexOptions.Compiled));
@@ -1841,7 +1841,7 @@ namespace AutoCodeGenerator
         {
             try
             {
-                string urlpath = appPath + "Template\\AngularTemplate\\AngularTemplate\\" + "Content/GARVANEX-Logo.png";
+                string urlpath = appPath + Constants.TEMPLATEPATH + "Content/GARVANEX-Logo.png";
                 responseDataBuilder.AppendLine("//" + "$scope" + " " + "Variable" + " " + "for" + " " + "the" + " " + uiProp.ControlType + " " + "Control" + ":" + " " + uiProp.DisplayText);
                 responseDataBuilder.AppendLine("$scope" + "." + pageName + "." + "m_" + uiProp.ControlId + "=" + "response" + "." + "data" + "." + "m_" + uiProp.ControlId + ";");
                 writer.WriteLine("<" + "!" + "-" + "-" + "Html" + " " + "Snippet" + " " + "for" + " " + uiProp.ControlType + " " + "Control" + " " + uiProp.DisplayText + "-" + "Start" + "-" + "-" + ">");
