@@ -1106,13 +1106,13 @@ namespace AutoCodeGenerator
             {
                 writer.WriteLine();
                 writer.AddAttribute("for" , "myform" + "." + controlid + "." + "$error");
-                writer.AddAttribute(HtmlTextWriterAttribute.Style, "color:red");
+                writer.AddAttribute(HtmlTextWriterAttribute.Style, Constants.ERRORMSGSTYLE);
                 writer.RenderBeginTag("ng-messages");
                 if (isrequired)
                 {
                     writer.AddAttribute("ng-message", "required");
                     writer.RenderBeginTag(HtmlTextWriterTag.Div);
-                    writer.Write(string.Format("{0} is required.", controlname));
+                    writer.Write(string.Format(Constants.REQUIREDFIELDMSG, controlname));
                     writer.RenderEndTag();
                     writer.WriteLine();
                 }
@@ -1120,7 +1120,7 @@ namespace AutoCodeGenerator
                 {
                     writer.AddAttribute("ng-message", "MinLength".ToLower());
                     writer.RenderBeginTag(HtmlTextWriterTag.Div);
-                    writer.Write(string.Format("{0} requires Minimum {1} Characters.", controlname, minlength));
+                    writer.Write(string.Format(Constants.MINLENGTHMSG, controlname, minlength));
                     writer.RenderEndTag();
                     writer.WriteLine();
                 }
@@ -1128,7 +1128,7 @@ namespace AutoCodeGenerator
                 {
                     writer.AddAttribute("ng-message", "MaxLength".ToLower());
                     writer.RenderBeginTag(HtmlTextWriterTag.Div);
-                    writer.Write(string.Format("{0} exceeds the Maximmum {1} Characters.", controlname, maxlength));
+                    writer.Write(string.Format(Constants.MAXLENGTHMSG, controlname, maxlength));
                     writer.RenderEndTag();
                     writer.WriteLine();
                 }
@@ -1138,7 +1138,7 @@ namespace AutoCodeGenerator
                     {
                         writer.AddAttribute("ng-message", "AlphasOnly");
                         writer.RenderBeginTag(HtmlTextWriterTag.Div);
-                        writer.Write(string.Format("{0} allows only alphabets.", controlname));
+                        writer.Write(string.Format(Constants.ALPHASONLYMSG, controlname));
                         writer.RenderEndTag();
                         writer.WriteLine();
                     }
@@ -1146,7 +1146,7 @@ namespace AutoCodeGenerator
                     {
                         writer.AddAttribute("ng-message", "DigitsOnly");
                         writer.RenderBeginTag(HtmlTextWriterTag.Div);
-                        writer.Write(string.Format("{0} allows only Numbers.", controlname));
+                        writer.Write(string.Format(Constants.DIGITSONLYMSG, controlname));
                         writer.RenderEndTag();
                         writer.WriteLine();
                     }
@@ -1154,7 +1154,7 @@ namespace AutoCodeGenerator
                     {
                         writer.AddAttribute("ng-message", "EmailOnly");
                         writer.RenderBeginTag(HtmlTextWriterTag.Div);
-                        writer.Write(string.Format("Invalid email format for {0}.", controlname));
+                        writer.Write(string.Format(Constants.EMAILONLYMSG, controlname));
                         writer.RenderEndTag();
                         writer.WriteLine();
                     }
