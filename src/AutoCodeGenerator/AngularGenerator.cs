@@ -1841,7 +1841,7 @@ namespace AutoCodeGenerator
         {
             try
             {
-                string urlpath = appPath + Constants.TEMPLATEPATH + "Content/GARVANEX-Logo.png";
+                string urlpath = appPath + Constants.TEMPLATEPATH + Constants.ImagePath;
                 responseDataBuilder.AppendLine("//" + "$scope" + " " + "Variable" + " " + "for" + " " + "the" + " " + uiProp.ControlType + " " + "Control" + ":" + " " + uiProp.DisplayText);
                 responseDataBuilder.AppendLine("$scope" + "." + pageName + "." + "m_" + uiProp.ControlId + "=" + "response" + "." + "data" + "." + "m_" + uiProp.ControlId + ";");
                 writer.WriteLine("<" + "!" + "-" + "-" + "Html" + " " + "Snippet" + " " + "for" + " " + uiProp.ControlType + " " + "Control" + " " + uiProp.DisplayText + "-" + "Start" + "-" + "-" + ">");
@@ -1853,7 +1853,7 @@ namespace AutoCodeGenerator
                 {
                     writer.AddAttribute("ng-show", "false");
                 }
-                writer.AddAttribute("ng-src", "Content/GARVANEX-Logo.png");
+                writer.AddAttribute("ng-src", Constants.ImagePath);
                 writer.AddAttribute(HtmlTextWriterAttribute.Id.ToString(), uiProp.ControlId);
                 writer.AddAttribute(HtmlTextWriterAttribute.Name.ToString(), uiProp.ControlId);
                 writer.AddAttribute(HtmlTextWriterAttribute.Alt, urlpath);
