@@ -1298,19 +1298,19 @@ namespace AutoCodeGenerator
                 while (enumerator.MoveNext())
                 {
                     DataRow item = enumerator.Current as DataRow;
-                    UIProperties uiProp1 = GenerateUIProperties(item, logwrite);
-                    switch (uiProp1.ControlType.ToLower())
+                    UIProperties columnProp = GenerateUIProperties(item, logwrite);
+                    switch (columnProp.ControlType.ToLower())
                     {
                         case "column":
                             {
                                 writer.AddAttribute(HtmlTextWriterAttribute.Class, "tableheader");
-                                if (!uiProp1.IsVisible)
+                                if (!columnProp.IsVisible)
                                 {
                                     writer.AddAttribute("ng-show", "false");
                                 }
                                 writer.RenderBeginTag(HtmlTextWriterTag.Th);
-                                writer.Write(uiProp1.DisplayText);
-                                columnlist.Add(uiProp1.DisplayText);
+                                writer.Write(columnProp.DisplayText);
+                                columnlist.Add(columnProp.DisplayText);
                                 writer.RenderEndTag();
                                 columnLength += 1;
                                 break;
@@ -1897,33 +1897,33 @@ namespace AutoCodeGenerator
                 while (enumerator.MoveNext())
                 {
                     DataRow item = enumerator.Current as DataRow;
-                    UIProperties uiProp1 = GenerateUIProperties(item, logwrite);
-                    switch (uiProp1.ControlType.ToLower())
+                    UIProperties radioProp = GenerateUIProperties(item, logwrite);
+                    switch (radioProp.ControlType.ToLower())
                     {
                         case "radio":
                             {
-                                responseDataBuilder.AppendLine("//" + "$scope" + " " + "Variable" + " " + "for" + " " + "the" + " " + uiProp1.ControlType + " " + "Control" + ":" + " " + uiProp1.DisplayText);
-                                responseDataBuilder.AppendLine("$scope" + "." + pageName + "." + "m_" + uiProp1.ControlId + "=" + "response" + "." + "data" + "." + "m_" + uiProp1.ControlId + ";");
-                                writer.WriteLine("<" + "!" + "-" + "-" + "Html" + " " + "Snippet" + " " + "for" + " " + uiProp1.ControlType + " " + "Control" + " " + uiProp1.DisplayText + "-" + "Start" + "-" + "-" + ">");
-                                if (uiProp1.IsRequired)
+                                responseDataBuilder.AppendLine("//" + "$scope" + " " + "Variable" + " " + "for" + " " + "the" + " " + radioProp.ControlType + " " + "Control" + ":" + " " + radioProp.DisplayText);
+                                responseDataBuilder.AppendLine("$scope" + "." + pageName + "." + "m_" + radioProp.ControlId + "=" + "response" + "." + "data" + "." + "m_" + radioProp.ControlId + ";");
+                                writer.WriteLine("<" + "!" + "-" + "-" + "Html" + " " + "Snippet" + " " + "for" + " " + radioProp.ControlType + " " + "Control" + " " + radioProp.DisplayText + "-" + "Start" + "-" + "-" + ">");
+                                if (radioProp.IsRequired)
                                 {
                                     writer.AddAttribute("ng-required", "true");
                                 }
-                                if (!uiProp1.IsVisible)
+                                if (!radioProp.IsVisible)
                                 {
                                     writer.AddAttribute("ng-show", "false");
                                 }
                                 writer.AddAttribute(HtmlTextWriterAttribute.Name, "radiogroup");
-                                writer.AddAttribute("ng-model", pageName + "." + "m_" + uiProp1.ControlId + "." + "id");
-                                writer.AddAttribute("ng-value", pageName + "." + "m_" + uiProp1.ControlId + "." + "value");
-                                writer.AddAttribute("ng-checked", pageName + "." + "m_" + uiProp1.ControlId);
-                                writer.AddAttribute(HtmlTextWriterAttribute.Id.ToString(), uiProp1.ControlId);
+                                writer.AddAttribute("ng-model", pageName + "." + "m_" + radioProp.ControlId + "." + "id");
+                                writer.AddAttribute("ng-value", pageName + "." + "m_" + radioProp.ControlId + "." + "value");
+                                writer.AddAttribute("ng-checked", pageName + "." + "m_" + radioProp.ControlId);
+                                writer.AddAttribute(HtmlTextWriterAttribute.Id.ToString(), radioProp.ControlId);
                                 writer.AddAttribute(HtmlTextWriterAttribute.Type.ToString(), "radio");
                                 writer.RenderBeginTag(HtmlTextWriterTag.Input.ToString());
                                 writer.RenderEndTag();
                                 writer.WriteLine();
-                                writer.WriteLine("<" + "!" + "-" + "-" + "Html" + " " + "Snippet" + " " + "for" + " " + uiProp1.ControlType + " " + "Control" + " " + uiProp1.DisplayText + "-" + "End" + "-" + "-" + ">");
-                                writer.Write(uiProp1.DisplayText);
+                                writer.WriteLine("<" + "!" + "-" + "-" + "Html" + " " + "Snippet" + " " + "for" + " " + radioProp.ControlType + " " + "Control" + " " + radioProp.DisplayText + "-" + "End" + "-" + "-" + ">");
+                                writer.Write(radioProp.DisplayText);
                                 writer.WriteLine();
                                 break;
                             }
@@ -1973,26 +1973,26 @@ namespace AutoCodeGenerator
                 while (enumerator.MoveNext())
                 {
                     DataRow item = enumerator.Current as DataRow;
-                    UIProperties uiProp1 = GenerateUIProperties(item, logwrite);
-                    switch (uiProp1.ControlType.ToLower())
+                    UIProperties checkboxProp = GenerateUIProperties(item, logwrite);
+                    switch (checkboxProp.ControlType.ToLower())
                     {
                         case "checkbox":
                             {
-                                responseDataBuilder.AppendLine("//" + "$scope" + " " + "Variable" + " " + "for" + " " + "the" + " " + uiProp1.ControlType + " " + "Control" + ":" + " " + uiProp1.DisplayText);
-                                responseDataBuilder.AppendLine("$scope" + "." + pageName + "." + "m_" + uiProp1.ControlId + "=" + "response" + "." + "data" + "." + "m_" + uiProp1.ControlId + ";");
-                                writer.WriteLine("<" + "!" + "-" + "-" + "Html" + " " + "Snippet" + " " + "for" + " " + uiProp1.ControlType + " " + "Control" + " " + uiProp1.DisplayText + "-" + "Start" + "-" + "-" + ">");
-                                if (!uiProp1.IsVisible)
+                                responseDataBuilder.AppendLine("//" + "$scope" + " " + "Variable" + " " + "for" + " " + "the" + " " + checkboxProp.ControlType + " " + "Control" + ":" + " " + checkboxProp.DisplayText);
+                                responseDataBuilder.AppendLine("$scope" + "." + pageName + "." + "m_" + checkboxProp.ControlId + "=" + "response" + "." + "data" + "." + "m_" + checkboxProp.ControlId + ";");
+                                writer.WriteLine("<" + "!" + "-" + "-" + "Html" + " " + "Snippet" + " " + "for" + " " + checkboxProp.ControlType + " " + "Control" + " " + checkboxProp.DisplayText + "-" + "Start" + "-" + "-" + ">");
+                                if (!checkboxProp.IsVisible)
                                 {
                                     writer.AddAttribute("ng-show", "false");
                                 }
-                                writer.AddAttribute("ng-checked", pageName + "." + "m_" + uiProp1.ControlId);
-                                writer.AddAttribute(HtmlTextWriterAttribute.Id.ToString(), uiProp1.ControlId);
+                                writer.AddAttribute("ng-checked", pageName + "." + "m_" + checkboxProp.ControlId);
+                                writer.AddAttribute(HtmlTextWriterAttribute.Id.ToString(), checkboxProp.ControlId);
                                 writer.AddAttribute(HtmlTextWriterAttribute.Type.ToString(), "checkbox");
-                                writer.Write(uiProp1.DisplayText);
+                                writer.Write(checkboxProp.DisplayText);
                                 writer.RenderBeginTag(HtmlTextWriterTag.Input.ToString());
                                 writer.RenderEndTag();
                                 writer.WriteLine();
-                                writer.WriteLine("<" + "!" + "-" + "-" + "Html" + " " + "Snippet" + " " + "for" + " " + uiProp1.ControlType + " " + "Control" + " " + uiProp1.DisplayText + "-" + "End" + "-" + "-" + ">");
+                                writer.WriteLine("<" + "!" + "-" + "-" + "Html" + " " + "Snippet" + " " + "for" + " " + checkboxProp.ControlType + " " + "Control" + " " + checkboxProp.DisplayText + "-" + "End" + "-" + "-" + ">");
                                 writer.WriteLine();
                                 break;
                             }
