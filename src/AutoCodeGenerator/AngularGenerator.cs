@@ -18,11 +18,6 @@ namespace AutoCodeGenerator
 {
     public partial class AngularGenerator : Form
     {
-        private enum Colors
-        {
-            Red = 1, Green = 2, Blue = 3
-        }
-
         string sheetName = string.Empty; string pageName = string.Empty; string error = string.Empty; string appPath = string.Empty;
         string appendValidatorDirective = string.Empty;
         StringBuilder responseDataBuilder = new StringBuilder();
