@@ -1015,7 +1015,7 @@ namespace AutoCodeGenerator
                             string[] files = Directory.GetFiles(appPath + Constants.TEMPLATEPATH, "*.cs", SearchOption.AllDirectories);
                             foreach (var f in files)
                             {
-                                strLine = f; string fData = strLine.Replace(Constants.TEMPLATEPATH.Replace("/", "\\"), ",");
+                                strLine = f; string fData = strLine.Replace(Constants.TEMPLATEPATH, ",");
                                 if (Directory.GetParent(strLine).Name != "Debug" && !newCS.Contains(Path.GetFileName(strLine)))
                                 {
                                     if (fData.Split(",".ToCharArray()).Length > 1)
@@ -1043,7 +1043,7 @@ namespace AutoCodeGenerator
                             var files = Directory.EnumerateFiles(appPath + Constants.TEMPLATEPATH, "*.*", SearchOption.AllDirectories).Where(s => s.EndsWith(".js") || s.EndsWith(".html") || s.EndsWith(".css"));
                             foreach (var f in files)
                             {
-                                strLine = f; string fData = strLine.Replace(Constants.TEMPLATEPATH.Replace("/", "\\"), ",");
+                                strLine = f; string fData = strLine.Replace(Constants.TEMPLATEPATH, ",");
                                 if (Directory.GetParent(strLine).Name != "Debug")
                                 {
                                     if (fData.Split(",".ToCharArray()).Length > 1)
