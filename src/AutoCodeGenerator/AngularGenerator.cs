@@ -184,6 +184,7 @@ namespace AutoCodeGenerator
                     error += Environment.NewLine + "StackTrace: " + ex.StackTrace;
                 }
                 Logger(error, logwrite);
+                throw;
             }
         }
 

@@ -71,6 +71,17 @@ namespace AutoCodeGenerator.Tests
         }
 
         [Fact]
+        public void Log_OutputThatCannotBeClearedGivesAnEntryAndAFailure()
+        {
+            using (Generation generation = new Generation())
+            {
+                File.WriteAllText(generation.TemplateFolder + "BAL", string.Empty);
+                Assert.Throws<TargetInvocationException>(() => generation.Run(generation.Workbook, ".xlsx"));
+                Assert.Contains("Log Entry", generation.Log);
+            }
+        }
+
+        [Fact]
         public void EverySheet_GetsItsOwnPageAndScriptsOnItsOwnModule()
         {
             Assert.Contains("ng-app=\"SearchPagemodule\"", sample.Read("SearchPage.html"));
