@@ -1233,7 +1233,7 @@ namespace AutoCodeGenerator
             try
             {
                 scriptwriter.WriteLine("//" + uiProp.DisplayText + " " + "Click" + " " + "Event");
-                scriptwriter.WriteLine("$scope" + "." + "var" + uiProp.ControlType + "=" + "function" + "(" + ")" + "{" + "}" + ";");
+                scriptwriter.WriteLine("$scope" + "." + "var" + uiProp.ControlId + "=" + "function" + "(" + ")" + "{" + "}" + ";");
 
                 writer.WriteLine("<" + "!" + "-" + "-" + "Html" + " " + "Snippet" + " " + "for" + " " + uiProp.ControlType + " " + "Control" + " " + uiProp.DisplayText + "-" + "Start" + "-" + "-" + ">");
                 writer.AddAttribute(HtmlTextWriterAttribute.Type.ToString(), "button");
@@ -1247,7 +1247,7 @@ namespace AutoCodeGenerator
                 {
                     writer.AddAttribute("ng-show", "false");
                 }
-                writer.AddAttribute("ng-click", "var" + uiProp.ControlType + "(" + ")");
+                writer.AddAttribute("ng-click", "var" + uiProp.ControlId + "(" + ")");
                 writer.RenderBeginTag(HtmlTextWriterTag.Button.ToString());
                 writer.Write(uiProp.DisplayText);
                 writer.RenderEndTag();

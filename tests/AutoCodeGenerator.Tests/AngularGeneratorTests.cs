@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Web.UI;
 using Xunit;
@@ -109,6 +110,33 @@ namespace AutoCodeGenerator.Tests
                 Generation.Invoke(form, "GenerateButton", new HtmlTextWriter(html), button, StreamWriter.Null, StreamWriter.Null);
             }
             Assert.Contains("ng-show=\"false\"", html.ToString());
+        }
+
+        [Fact]
+        public void Page_GivesEachButtonItsOwnHandler()
+        {
+            DataTable dt = new DataTable();
+            foreach (string column in new[] { "Control Type", "DisplayText", "IsRequired", "IsVisible", "Left", "Top", "MinLength", "MaxLength", "DisplaySize", "Pattern", "ControlId" })
+            {
+                dt.Columns.Add(column);
+            }
+            foreach (string[] row in new[] { new[] { "button", "Save" }, new[] { "button", "Cancel" } })
+            {
+                dt.Rows.Add(row[0], row[1], "No", "Yes");
+            }
+            StringWriter html = new StringWriter();
+            MemoryStream script = new MemoryStream();
+            using (AngularGenerator form = new AngularGenerator())
+            using (StreamWriter scriptwriter = new StreamWriter(script))
+            {
+                Generation.Invoke(form, "GenerateControlId", dt);
+                Generation.Invoke(form, "GenerateHTMLControls", dt, new HtmlTextWriter(html), scriptwriter, StreamWriter.Null, StreamWriter.Null);
+            }
+            string handlers = Encoding.UTF8.GetString(script.ToArray());
+            Assert.Contains("$scope.varbtnSave=function(){};", handlers);
+            Assert.Contains("$scope.varbtnCancel=function(){};", handlers);
+            Assert.Contains("ng-click=\"varbtnSave()\"", html.ToString());
+            Assert.Contains("ng-click=\"varbtnCancel()\"", html.ToString());
         }
 
         [Fact]
