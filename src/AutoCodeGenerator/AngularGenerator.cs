@@ -1909,7 +1909,7 @@ namespace AutoCodeGenerator
                                 {
                                     writer.AddAttribute("ng-show", "false");
                                 }
-                                writer.AddAttribute(HtmlTextWriterAttribute.Name, "radiogroup");
+                                writer.AddAttribute(HtmlTextWriterAttribute.Name, "radiogroup" + uiProp.ControlId);
                                 writer.AddAttribute("ng-model", pageName + "." + "m_" + radioProp.ControlId + "." + "id");
                                 writer.AddAttribute("ng-value", pageName + "." + "m_" + radioProp.ControlId + "." + "value");
                                 writer.AddAttribute("ng-checked", pageName + "." + "m_" + radioProp.ControlId);

@@ -113,14 +113,14 @@ namespace AutoCodeGenerator.Tests
         }
 
         [Fact]
-        public void Page_GivesEachButtonItsOwnHandler()
+        public void Page_GivesEachButtonItsOwnHandlerAndEachRadioGroupItsOwnName()
         {
             DataTable dt = new DataTable();
             foreach (string column in new[] { "Control Type", "DisplayText", "IsRequired", "IsVisible", "Left", "Top", "MinLength", "MaxLength", "DisplaySize", "Pattern", "ControlId" })
             {
                 dt.Columns.Add(column);
             }
-            foreach (string[] row in new[] { new[] { "button", "Save" }, new[] { "button", "Cancel" } })
+            foreach (string[] row in new[] { new[] { "button", "Save" }, new[] { "button", "Cancel" }, new[] { "startradio", "Gender" }, new[] { "radio", "Male" }, new[] { "endradio", "" }, new[] { "startradio", "Status" }, new[] { "radio", "Single" }, new[] { "endradio", "" } })
             {
                 dt.Rows.Add(row[0], row[1], "No", "Yes");
             }
@@ -137,6 +137,7 @@ namespace AutoCodeGenerator.Tests
             Assert.Contains("$scope.varbtnCancel=function(){};", handlers);
             Assert.Contains("ng-click=\"varbtnSave()\"", html.ToString());
             Assert.Contains("ng-click=\"varbtnCancel()\"", html.ToString());
+            Assert.NotEqual(Regex.Match(html.ToString(), "name=\"(\\w+)\"[^>]*Id=\"rdoMale\"").Groups[1].Value, Regex.Match(html.ToString(), "name=\"(\\w+)\"[^>]*Id=\"rdoSingle\"").Groups[1].Value);
         }
 
         [Fact]
