@@ -132,12 +132,13 @@ namespace AutoCodeGenerator.Tests
                 Generation.Invoke(form, "GenerateControlId", dt);
                 Generation.Invoke(form, "GenerateHTMLControls", dt, new HtmlTextWriter(html), scriptwriter, StreamWriter.Null, StreamWriter.Null);
             }
+            string page = html.ToString();
             string handlers = Encoding.UTF8.GetString(script.ToArray());
             Assert.Contains("$scope.varbtnSave=function(){};", handlers);
             Assert.Contains("$scope.varbtnCancel=function(){};", handlers);
-            Assert.Contains("ng-click=\"varbtnSave()\"", html.ToString());
-            Assert.Contains("ng-click=\"varbtnCancel()\"", html.ToString());
-            Assert.NotEqual(Regex.Match(html.ToString(), "name=\"(\\w+)\"[^>]*Id=\"rdoMale\"").Groups[1].Value, Regex.Match(html.ToString(), "name=\"(\\w+)\"[^>]*Id=\"rdoSingle\"").Groups[1].Value);
+            Assert.Contains("ng-click=\"varbtnSave()\"", page);
+            Assert.Contains("ng-click=\"varbtnCancel()\"", page);
+            Assert.NotEqual(Regex.Match(page, "name=\"(\\w+)\"[^>]*Id=\"rdoMale\"").Groups[1].Value, Regex.Match(page, "name=\"(\\w+)\"[^>]*Id=\"rdoSingle\"").Groups[1].Value);
         }
 
         [Fact]
